@@ -30,7 +30,8 @@ public class GameManager : Singleton<GameManager>
     public NavigationManager navigationManager = new NavigationManager();
 	void HandleGameStateChanged (GameManager.GameState g)
 	{
-		
+		previousState = currentState;
+		currentState = g;
 	}
 	public void ChangeGameStateTo(GameState g)
 	{

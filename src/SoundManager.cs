@@ -107,7 +107,7 @@ public class SoundManager : MonoBehaviour
 
 	/// <summary>
 	/// The cycle 1 → 2 → 3 → 1 starts from the saved value, not from currentMusic, and the new
-	/// index is not saved here. Without the pack, this replays whatever clip is already set.
+	/// index is saved. Without the pack, this replays whatever clip is already set.
 	/// </summary>
 	public void SwitchBGM()
 	{
@@ -130,6 +130,8 @@ public class SoundManager : MonoBehaviour
 				currentMusic = 1;
 				GetComponent<AudioSource>().clip = BGM_1;
 			}	
+			//store the index of the bgm
+			PlayerPrefs.SetInt("com.prideto.ballerinaprincess.balldances.pack2", currentMusic);
 		}
 		GetComponent<AudioSource>().Play();
 	}
@@ -144,12 +146,14 @@ public class SoundManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Creating the key is what unlocks the pack. It also resets the stored track to 1.
+	/// Creating the key is what unlocks the pack, now and at each start. It also resets the stored
+	/// track to 1.
 	/// </summary>
 	public void BuyAllBGMS()
 	{
 		//store the index of the bgm
 		PlayerPrefs.SetInt("com.prideto.ballerinaprincess.balldances.pack2", 1);
+		canPlayAllMusic = true;
 	}
 
 	//the function for the click

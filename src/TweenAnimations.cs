@@ -2,6 +2,23 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 
+public enum EaseType
+{
+	Linear,
+	EaseInQuad,
+	EaseOutQuad
+}
+
+/// <summary>
+/// Once stops at the end, Loop starts over and PingPong turns back.
+/// </summary>
+public enum TweenType
+{
+	Once,
+	Loop,
+	PingPong
+}
+
 /// <summary>
 /// An alternate timing set that a tween switches to through start's trIndex.
 /// </summary>

@@ -1,0 +1,6 @@
+/// <summary>
+/// Held by GameManager; navigation itself is done by MenuManager.
+/// </summary>
+public class NavigationManager
+{
+}
