@@ -75,11 +75,6 @@ namespace UnityEngine
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
 
-		public static Vector3 operator *(float d, Vector3 a)
-		{
-			return a * d;
-		}
-
 		// Equal when nearly so, as in Unity.
 		public static bool operator ==(Vector3 a, Vector3 b)
 		{

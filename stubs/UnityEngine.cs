@@ -193,11 +193,6 @@ namespace UnityEngine
 			return gameObject.GetComponent<T>();
 		}
 
-		public T[] GetComponents<T>()
-		{
-			return gameObject.GetComponents<T>();
-		}
-
 		internal virtual void Wake()
 		{
 		}
