@@ -570,11 +570,10 @@ namespace UnityEngine
 				}
 			}
 			Input.down.Clear();
-			foreach (Object obj in destroyQueue.ToArray())
-			{
-				Kill(obj);
-			}
-			destroyQueue.Clear();
+			// What OnDisable or OnDestroy destroys in turn is carried out at the end of the next frame.
+			List<Object> doomed = destroyQueue;
+			destroyQueue = new List<Object>();
+			doomed.ForEach(Kill);
 		}
 
 		private static void Kill(Object obj)
