@@ -74,8 +74,8 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 		System.TimeSpan difference = currentDate.Subtract(oldDate) ;
 		Debug.Log (difference.Ticks);
 		// Days counts whole 24-hour periods, so 23h59m since the last fetch gives 0 and the cache
-		// is used. The timestamp is reset before the request completes, so a failed refresh keeps
-		// the older cached body until the next day.
+		// is used. The timestamp is reset before the request completes, so after a failed refresh
+		// the older cached body serves until the next day.
 		if ( difference.Days > 0) {
 			
 			PlayerPrefs.SetString("adslTime",System.DateTime.Now .ToBinary ().ToString());
@@ -107,9 +107,13 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 		else
 		{
 			Debug.Log("WWW Error!: " + www.error);
-			// AdServerResponse ignores a false status, so on error nothing is attached or enabled
-			// here.
-			AdServerResponse(false,www.error);
+			// A failed refresh falls back to the cached body. With no cache, AdServerResponse
+			// ignores the false status, so nothing is attached or enabled.
+			if (PlayerPrefs.HasKey ("AdServerResponse")) {
+				AdServerResponse(true,PlayerPrefs.GetString("AdServerResponse"));
+			} else {
+				AdServerResponse(false,www.error);
+			}
 			
 		}
 
@@ -148,7 +152,8 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 	/// The flag is cleared before the call, so each raise triggers exactly one run.
 	/// </summary>
 	void Update(){
-		if (UpdateAdsConfiguration) {
+		// ExecuteInEditMode runs Update in the editor too, where nothing is fetched or attached.
+		if (UpdateAdsConfiguration && Application.isPlaying) {
 			UpdateAdsConfiguration=false;
 			GetAdMediation ();
 		}

@@ -295,7 +295,7 @@ public class TransitionAlpha : BaseTween
 			// Snaps back to the start of the current direction and keeps running. With
 			// useDelayInLoop it stops and waits out the delay again before the next pass.
 			case TweenType.Loop:
-				t_ = 0;
+				t_ = dir_ == 1 ? 0 : currentParam_.duration;
 				temp_ = target;
 				temp_.a = dir_ == 1 ? from : to;
 				target = temp_;
@@ -311,7 +311,7 @@ public class TransitionAlpha : BaseTween
 				break;
 			// Flips direction so the next pass plays back toward the other end.
 			case TweenType.PingPong:
-				t_ = dir_ == 1 ? duration : 0;
+				t_ = dir_ == 1 ? currentParam_.duration : 0;
 				dir_ *= -1;
 
 				//invoke the complete method
@@ -516,13 +516,13 @@ public class TransitionColor : BaseTween
 				completeAction.RemoveAllListeners();
 				break;
 			case TweenType.Loop:
-				t_ = 0;
+				t_ = dir_ == 1 ? 0 : currentParam_.duration;
 				target = dir_ == 1 ? from : to;
 
 				completeAction.Invoke();
 				break;
 			case TweenType.PingPong:
-				t_ = dir_ == 1 ? duration : 0;
+				t_ = dir_ == 1 ? currentParam_.duration : 0;
 				dir_ *= -1;
 
 				completeAction.Invoke();
@@ -655,13 +655,13 @@ public class TransitionMove : BaseTween
 				completeAction.RemoveAllListeners();
 				break;
 			case TweenType.Loop:
-				t_ = 0;
+				t_ = dir_ == 1 ? 0 : currentParam_.duration;
 				rectTransform_.anchoredPosition = dir_ == 1 ? from : to;
 
 				completeAction.Invoke();
 				break;
 			case TweenType.PingPong:
-				t_ = dir_ == 1 ? duration : 0;
+				t_ = dir_ == 1 ? currentParam_.duration : 0;
 				dir_ *= -1;
 
 				completeAction.Invoke();
@@ -800,7 +800,7 @@ public class TransitionRotate : BaseTween
 				completeAction.RemoveAllListeners();
 				break;
 			case TweenType.Loop:
-				t_ = 0;
+				t_ = dir_ == 1 ? 0 : currentParam_.duration;
 				transform_.eulerAngles = dir_ == 1 ? Vector3.forward * from : Vector3.forward * to;
 
 				completeAction.Invoke();
@@ -812,7 +812,7 @@ public class TransitionRotate : BaseTween
 				}
 				break;
 			case TweenType.PingPong:
-				t_ = dir_ == 1 ? duration : 0;
+				t_ = dir_ == 1 ? currentParam_.duration : 0;
 				dir_ *= -1;
 
 				completeAction.Invoke();
@@ -986,14 +986,14 @@ public class TransitionScale : BaseTween
 				completeAction.RemoveAllListeners();
 				break;
 			case TweenType.Loop:
-				t_ = 0;
+				t_ = dir_ == 1 ? 0 : currentParam_.duration;
 				transform_.localScale = dir_ == 1 ? from :to;
 
 				//invoke the complete method
 				completeAction.Invoke();
 				break;
 			case TweenType.PingPong:
-				t_ = dir_ == 1 ? duration : 0;
+				t_ = dir_ == 1 ? currentParam_.duration : 0;
 				dir_ *= -1;
 
 				//invoke the complete method

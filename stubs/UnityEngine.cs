@@ -403,6 +403,14 @@ namespace UnityEngine
 			get { return Environment.GetEnvironmentVariable("UNITY_BUNDLE_IDENTIFIER") ?? "com.prideto.ballerinaprincess.balldances"; }
 		}
 
+		/// <summary>
+		/// The game always runs here, never the editor.
+		/// </summary>
+		public static bool isPlaying
+		{
+			get { return true; }
+		}
+
 		public static void OpenURL(string url)
 		{
 			Console.WriteLine("Application.OpenURL " + url);

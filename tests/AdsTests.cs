@@ -58,9 +58,11 @@ public class AdsTests : SceneTest
 		Assert.Contains("Admob shows BANNER", output.ToString());
 
 		Engine.Reset();
+		output.GetStringBuilder().Clear();
 		PlayerPrefs.SetString("adslTime", DateTime.Now.AddDays(-1).ToBinary().ToString());
 		Start();
 		Assert.Contains("WWW Error!", output.ToString());
+		Assert.Contains("Admob shows BANNER", output.ToString());
 		Assert.True(DateTime.Now - DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("adslTime"))) < TimeSpan.FromMinutes(1));
 	}
 

@@ -55,10 +55,21 @@ public class TweenTests : SceneTest
 		loop.to = 1;
 		loop.type = TweenType.Loop;
 		loop.oneTime = false;
+		Image backLooped = new GameObject("BackLoop").AddComponent<Image>();
+		TransitionAlpha backLoop = backLooped.gameObject.AddComponent<TransitionAlpha>();
+		backLoop.from = 0;
+		backLoop.to = 1;
+		backLoop.type = TweenType.Loop;
+		backLoop.oneTime = false;
+		backLoop.runOnStart = false;
+		backLoop.playReverse();
 		TransitionMove pingPong = new GameObject("PingPong").AddComponent<TransitionMove>();
-		pingPong.to = new Vector2(100, 0);
+		pingPong.to = new Vector2(75, 0);
 		pingPong.type = TweenType.PingPong;
 		pingPong.oneTime = false;
+		pingPong.runOnStart = false;
+		pingPong.transitionParams = new[] { new TransitionParams { duration = 0.75f } };
+		pingPong.start(true, 0);
 		TransitionRotate reverse = new GameObject("Reverse").AddComponent<TransitionRotate>();
 		reverse.to = 90;
 		reverse.runOnStart = false;
@@ -72,7 +83,8 @@ public class TweenTests : SceneTest
 
 		Engine.Run(1.25f);
 		Assert.Equal(0.25f, looped.color.a);
-		Assert.Equal(75, pingPong.GetComponent<RectTransform>().anchoredPosition.x);
+		Assert.Equal(0.75f, backLooped.color.a);
+		Assert.Equal(25, pingPong.GetComponent<RectTransform>().anchoredPosition.x);
 		Assert.Equal(0, reverse.transform.eulerAngles.z);
 		Assert.Null(reverse.GetComponent<TransitionRotate>());
 		Engine.Run(0.25f);
