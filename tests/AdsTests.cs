@@ -45,7 +45,7 @@ public class AdsTests : SceneTest
 	}
 
 	[Fact]
-	public void TheCacheServesTheSameDayAndADayLaterItFetchesAgain()
+	public void TheCacheServesTheSameDayAndAgainWhenTheNextDaysFetchFails()
 	{
 		using (Serve())
 		{
