@@ -144,9 +144,8 @@ public static class Easing
 	/// </summary>
 	public static float EaseInQuad(float t, float b, float c, float d)
 	{
-		float a = c;
 		t /= d;
-		return a * t * t + b;
+		return c * t * t + b;
 	}
 	
 	/// <summary>
@@ -154,9 +153,8 @@ public static class Easing
 	/// </summary>
 	public static float EaseOutQuad(float t, float b, float c, float d)
 	{
-		float a = -c;
 		t /= d;
-		return a * t * (t - 2) + b;
+		return -c * t * (t - 2) + b;
 	}
 }
 
