@@ -29,7 +29,7 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 	private string admobBannerid;
 	private string admobInterstitialid;
 	private string admobInterstitialRewardedid;
-	private string admobRevmobid;
+	private string revmobid;
 
 	public List<eGameStates> bannerSlots=new List<eGameStates> ();
 	public List<eGameStates> interstitialSlots=new List<eGameStates> ();
@@ -48,8 +48,8 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 	void CallForConf(){
 		string urlClasses = BASE_URL + CLASSES;
 		// Selects AdMediation rows whose buildId equals this app's bundle identifier.
-		string genericEndcoding = "?where={\"buildId\":\""+Application.bundleIdentifier+"\"}" ;
-		urlClasses+=genericEndcoding;
+		string whereQuery = "?where={\"buildId\":\""+Application.bundleIdentifier+"\"}" ;
+		urlClasses+=whereQuery;
 		
 		Dictionary<string, string>headersClasses = new Dictionary<string, string>();
 		headersClasses.Add(APP_ID_KEY, PARSE_APP_ID) ;
@@ -67,9 +67,7 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 			PlayerPrefs.SetString ("adslTime", System.DateTime.Now.ToBinary ().ToString());
 		}
 		currentDate = System.DateTime.Now ;
-		long temp = long.Parse(PlayerPrefs.GetString ("adslTime")) ;
-		
-		oldDate = DateTime.FromBinary (temp) ;
+		oldDate = DateTime.FromBinary (long.Parse(PlayerPrefs.GetString ("adslTime"))) ;
 
 		System.TimeSpan difference = currentDate.Subtract(oldDate) ;
 		Debug.Log (difference.Ticks);
@@ -166,14 +164,14 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 	public void SetAdNetwork(string slot,eGameStates val,eAdsType adType){
 	
 		string[] admediation = slot.Split (',');
-		int iterator = 0;
+		int priority = 0;
 		foreach (string item in admediation) {
 			if(item=="am"){
 				AdmobMethods admobMethods=gameObject.AddComponent<AdmobMethods>();
 				admobMethods.configuration=new AdNetworkInfo();
 				admobMethods.configuration.showThisAdAt=val;
 				admobMethods.configuration.adNetworkType=eAdsNetworkType.MONETIZATION;
-				admobMethods.configuration.adPriority=iterator;
+				admobMethods.configuration.adPriority=priority;
 				if(adType==eAdsType.BANNER){
 					admobMethods.configuration.adType=eAdsType.BANNER;
 					admobMethods.androidID=admobBannerid;
@@ -195,7 +193,7 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 				chartboostMethods.configuration=new AdNetworkInfo();
 				chartboostMethods.configuration.showThisAdAt=val;
 				chartboostMethods.configuration.adNetworkType=eAdsNetworkType.MONETIZATION;
-				chartboostMethods.configuration.adPriority=iterator;
+				chartboostMethods.configuration.adPriority=priority;
 				if(adType==eAdsType.BANNER){
 					chartboostMethods.configuration.adType=eAdsType.BANNER;
 					// Chartboost banners go to iOSBannerAds, while every other banner here goes to
@@ -215,7 +213,7 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 				chartboostMethodsCrossPromo.configuration=new AdNetworkInfo();
 				chartboostMethodsCrossPromo.configuration.showThisAdAt=val;
 				chartboostMethodsCrossPromo.configuration.adNetworkType=eAdsNetworkType.CROSSPROMO;
-				chartboostMethodsCrossPromo.configuration.adPriority=iterator;
+				chartboostMethodsCrossPromo.configuration.adPriority=priority;
 				chartboostMethodsCrossPromo.configuration.adType=eAdsType.INTERSTITIAL;
 				adsManager.androidInterstitialAds.Add(chartboostMethodsCrossPromo);
 			}
@@ -224,9 +222,9 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 				RevMobMethods revmobMethods=gameObject.AddComponent<RevMobMethods>();
 				revmobMethods.configuration=new AdNetworkInfo();
 				revmobMethods.configuration.showThisAdAt=val;
-				revmobMethods.appIds["Android"] = admobRevmobid;
+				revmobMethods.appIds["Android"] = revmobid;
 				revmobMethods.configuration.adNetworkType=eAdsNetworkType.MONETIZATION;
-				revmobMethods.configuration.adPriority=iterator;
+				revmobMethods.configuration.adPriority=priority;
 				if(adType==eAdsType.BANNER){
 					revmobMethods.configuration.adType=eAdsType.BANNER;
 					adsManager.androidBannerAds.Add(revmobMethods);
@@ -244,7 +242,7 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 				applovinMethods.configuration=new AdNetworkInfo();
 				applovinMethods.configuration.showThisAdAt=val;
 				applovinMethods.configuration.adNetworkType=eAdsNetworkType.MONETIZATION;
-				applovinMethods.configuration.adPriority=iterator;
+				applovinMethods.configuration.adPriority=priority;
 				if(adType==eAdsType.BANNER){
 					applovinMethods.configuration.adType=eAdsType.BANNER;
 					adsManager.androidBannerAds.Add(applovinMethods);
@@ -256,7 +254,7 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 					adsManager.androidInterstitialAds.Add(applovinMethods);
 				}
 			}
-			iterator++;
+			priority++;
 		}
 	
 	}
@@ -341,8 +339,7 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 			JSONObject obj = new JSONObject (response);
 			int itemIndex= obj.keys.IndexOf("results");
 			if(itemIndex>=0){
-				JSONObject results=null;
-				results=obj.list[itemIndex];
+				JSONObject results=obj.list[itemIndex];
 				
 				// With zero rows nothing is attached, and AdsManager is enabled with whatever
 				// lists it already has.
@@ -363,7 +360,7 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 						admobInterstitialid=item.list[itemIndex].Print().Replace("\"",string.Empty);
 						
 						itemIndex=item.keys.IndexOf("revMobKey"); 
-						admobRevmobid=item.list[itemIndex].Print().Replace("\"",string.Empty);
+						revmobid=item.list[itemIndex].Print().Replace("\"",string.Empty);
 						itemIndex=item.keys.IndexOf("adMobInterstitialRewarded");
 						
 						admobInterstitialRewardedid=item.list[itemIndex].Print().Replace("\"",string.Empty);
@@ -379,48 +376,48 @@ public class AdsPlacementConfiguration : MonoBehaviour {
 					var dict = ANMiniJSON.Json.Deserialize(response) as Dictionary<string, object>;
 
 					// Categories absent from adNetwork are left unset.
-					AdsConfiguration allCategoy=new AdsConfiguration ();
+					AdsConfiguration adsConfiguration=new AdsConfiguration ();
 					if (dict.ContainsKey ("banner")) {
-						Dictionary<string,object> banener = dict ["banner"] as Dictionary<string, object>;
-						allCategoy.banner=new Banner();
-						if(banener.ContainsKey("slot1")){
-							allCategoy.banner.slot1=banener["slot1"].ToString();
+						Dictionary<string,object> banner = dict ["banner"] as Dictionary<string, object>;
+						adsConfiguration.banner=new Banner();
+						if(banner.ContainsKey("slot1")){
+							adsConfiguration.banner.slot1=banner["slot1"].ToString();
 						}
-						if(banener.ContainsKey("slot2")){
-							allCategoy.banner.slot2=banener["slot2"].ToString();
+						if(banner.ContainsKey("slot2")){
+							adsConfiguration.banner.slot2=banner["slot2"].ToString();
 						}
 					}
 					if (dict.ContainsKey ("interstitial")) {
 						Dictionary<string,object> interstitial = dict ["interstitial"] as Dictionary<string, object>;
-						allCategoy.interstitial=new Interstitial();
+						adsConfiguration.interstitial=new Interstitial();
 						if(interstitial.ContainsKey("slot1")){
-							allCategoy.interstitial.slot1=interstitial["slot1"].ToString();
+							adsConfiguration.interstitial.slot1=interstitial["slot1"].ToString();
 						}
 						if(interstitial.ContainsKey("slot2")){
-							allCategoy.interstitial.slot2=interstitial["slot2"].ToString();
+							adsConfiguration.interstitial.slot2=interstitial["slot2"].ToString();
 						}
 					}
 					if (dict.ContainsKey ("rewardedvideo")) {
 						Dictionary<string,object> rewardedvideo = dict ["rewardedvideo"] as Dictionary<string, object>;
-						allCategoy.rewardedvideo=new Rewardedvideo();
+						adsConfiguration.rewardedvideo=new Rewardedvideo();
 						if(rewardedvideo.ContainsKey("slot1")){
-							allCategoy.rewardedvideo.slot1=rewardedvideo["slot1"].ToString();
+							adsConfiguration.rewardedvideo.slot1=rewardedvideo["slot1"].ToString();
 						}
                     }
                     if (dict.ContainsKey("nativead"))
                     {
-                        Dictionary<string, object> rewardedvideo = dict["nativead"] as Dictionary<string, object>;
-                        allCategoy.nativead = new Nativead();
-                        if (rewardedvideo.ContainsKey("slot1"))
+                        Dictionary<string, object> nativead = dict["nativead"] as Dictionary<string, object>;
+                        adsConfiguration.nativead = new Nativead();
+                        if (nativead.ContainsKey("slot1"))
                         {
-                            allCategoy.nativead.slot1 = rewardedvideo["slot1"].ToString();
+                            adsConfiguration.nativead.slot1 = nativead["slot1"].ToString();
                         }
-                        if (rewardedvideo.ContainsKey("slot2"))
+                        if (nativead.ContainsKey("slot2"))
                         {
-                            allCategoy.nativead.slot2 = rewardedvideo["slot2"].ToString();
+                            adsConfiguration.nativead.slot2 = nativead["slot2"].ToString();
                         }
                     }
-					AttachConfigurationData(allCategoy);
+					AttachConfigurationData(adsConfiguration);
 				}else{
 			    	this.GetComponent<AdsManager>().enabled=true;
 				}
