@@ -46,7 +46,7 @@ public class MainMenu : BaseMenu
                     Hashtable hash = new Hashtable();
                     hash.Add("scale", Vector3.one);
                     hash.Add("time", 0.5f);
-                    iTween.ScaleTo(quitPopup.gameObject, hash);
+                    iTween.ScaleTo(quitPopup, hash);
                 }
             }
             else

@@ -84,7 +84,6 @@ namespace UnityEngine
 
 		public Transform transform { get; private set; }
 		public bool activeSelf { get; private set; } = true;
-		public GameObject gameObject { get { return this; } }
 
 		/// <summary>
 		/// Every object here is a UI object, so its transform is a RectTransform.
